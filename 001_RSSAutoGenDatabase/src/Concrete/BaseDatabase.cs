@@ -11,7 +11,7 @@ namespace RSSAutoGen.Database.Concrete
         public BaseDatabase(string filePath)
         {
             _filePath = filePath;
-            var lastIndeOf = _filePath.LastIndexOf('\\');
+            var lastIndeOf = _filePath.LastIndexOf(Path.DirectorySeparatorChar);
             if (lastIndeOf > 0)
             {
                 var dir = _filePath.Substring(0, lastIndeOf);
