@@ -10,7 +10,7 @@ namespace RSSAutoGen.Tests
     {
         protected readonly string Folder = Path.Combine(Path.GetTempPath(), "rssautogen-test-" + Guid.NewGuid().ToString("N"));
 
-        public virtual void Dispose()
+        public void Dispose()
         {
             if (Directory.Exists(Folder))
             {

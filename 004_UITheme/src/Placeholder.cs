@@ -20,9 +20,10 @@ namespace UI.Theme
       {
         byte[] data = encoding.GetBytes(text);
         byte[] cipher = encryptor.TransformFinalBlock(data, 0, data.Length);
-        byte[] result = new byte[aes.IV.Length + cipher.Length];
-        aes.IV.CopyTo(result, 0);
-        cipher.CopyTo(result, aes.IV.Length);
+        byte[] iv = aes.IV;
+        byte[] result = new byte[iv.Length + cipher.Length];
+        iv.CopyTo(result, 0);
+        cipher.CopyTo(result, iv.Length);
         return Convert.ToBase64String(result);
       }
     }
