@@ -37,8 +37,10 @@ namespace RSSAutoGen.Tests
             var read = new WebPageDataRepository().GetAll().ToList();
             Assert.Equal(new[] { "http://b.example/", "http://c.example/", "http://a.example/" }, read.Select(p => p.Url));
             Assert.Equal("http://b.example/2.png", read[0].FeedItems.Single().ImageUrl);
+            Assert.Null(read[0].FeedItems.Single().Title);
             Assert.Empty(read[1].FeedItems);
             Assert.Equal("http://a.example/1", read[2].FeedItems.Single().Url);
+            Assert.Equal("First article", read[2].FeedItems.Single().Title);
             Assert.Equal(first.DateLastGenerated, read[2].DateLastGenerated);
         }
 

@@ -16,7 +16,7 @@ namespace RSSAutoGen.Types
         {
             get
             {
-                if (Text.Length > 100)
+                if (Text != null && Text.Length > 100)
                 {
                     return Text.Substring(0, 100) + "...";
                 }
@@ -26,7 +26,6 @@ namespace RSSAutoGen.Types
                 }
             }
         }
-        [XmlIgnore]
         public String Text { get; set; }
         public String Url { get; set; }
         public String ImageUrl { get; set; }

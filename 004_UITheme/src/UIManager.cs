@@ -415,7 +415,7 @@ namespace UI.Theme
                   {
                     // it is version
                     tmp = streamReader.ReadLine();
-                    double.TryParse(tmp, out version);
+                    double.TryParse(tmp, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out version);
                   }
                 }
                 else if (tmp.IndexOf("INFORMATION") != -1)
