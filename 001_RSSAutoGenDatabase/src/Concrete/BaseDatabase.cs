@@ -11,10 +11,10 @@ namespace RSSAutoGen.Database.Concrete
         public BaseDatabase(string filePath)
         {
             _filePath = filePath;
-            var lastIndeOf = _filePath.LastIndexOf(Path.DirectorySeparatorChar);
-            if (lastIndeOf > 0)
+            var lastIndexOf = _filePath.LastIndexOf(Path.DirectorySeparatorChar);
+            if (lastIndexOf > 0)
             {
-                var dir = _filePath.Substring(0, lastIndeOf);
+                var dir = _filePath.Substring(0, lastIndexOf);
                 if (!Directory.Exists(dir))
                 {
                     Directory.CreateDirectory(dir);

@@ -12,16 +12,16 @@ namespace RSSAutoGen.Database.Concrete
 
         public override List<T> ReadEntities()
         {
-            List<T> F = new List<T>();
+            List<T> entities = new List<T>();
             if (File.Exists(_filePath))
             {
                 using (var fStream = new FileStream(_filePath, FileMode.Open))
                 {
                     BinaryFormatter bformatter = new BinaryFormatter();
-                    F = (List<T>)bformatter.Deserialize(fStream);
+                    entities = (List<T>)bformatter.Deserialize(fStream);
                 }
             }
-            return F;
+            return entities;
         }
 
         public override void WriteEntities(List<T> entities)

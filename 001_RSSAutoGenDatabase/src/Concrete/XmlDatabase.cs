@@ -13,7 +13,7 @@ namespace RSSAutoGen.Database.Concrete
 
         public override List<T> ReadEntities()
         {
-            List<T> F = new List<T>();
+            List<T> entities = new List<T>();
             if (File.Exists(_filePath))
             {
                 using (var reader = new StreamReader(_filePath))
@@ -22,8 +22,8 @@ namespace RSSAutoGen.Database.Concrete
                     {
                         try
                         {
-                            XmlSerializer serializer = new XmlSerializer(F.GetType());
-                            F = (List<T>)serializer.Deserialize(xmlReader);
+                            XmlSerializer serializer = new XmlSerializer(entities.GetType());
+                            entities = (List<T>)serializer.Deserialize(xmlReader);
                         }
                         catch
                         {
@@ -31,7 +31,7 @@ namespace RSSAutoGen.Database.Concrete
                     }
                 }
             }
-            return F;
+            return entities;
         }
 
         public override void WriteEntities(List<T> entities)
