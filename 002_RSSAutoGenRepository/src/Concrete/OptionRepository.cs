@@ -11,7 +11,7 @@ namespace RSSAutoGen.Repository.Concrete
     public class OptionRepository : IRepository<Option>
     {
         private IDatabase<Option> database;
-        private readonly string filePath = string.Concat(new string[] { Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Path.DirectorySeparatorChar.ToString(), ApplicationTitle, Path.DirectorySeparatorChar.ToString(), OptionFileName });
+        private readonly string filePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + Path.DirectorySeparatorChar + ApplicationTitle + Path.DirectorySeparatorChar + OptionFileName;
         private List<Option> options = new List<Option>();
 
         public OptionRepository()

@@ -11,7 +11,7 @@ namespace RSSAutoGen.Repository.Concrete
     public class WebPageDataRepository : IRepository<WebPageData>
     {
         private IDatabase<WebPageData> database;
-        private readonly string filePath = string.Concat(new string[] { Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Path.DirectorySeparatorChar.ToString(), ApplicationTitle, Path.DirectorySeparatorChar.ToString(), WebPageDataFileName });
+        private readonly string filePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + Path.DirectorySeparatorChar + ApplicationTitle + Path.DirectorySeparatorChar + WebPageDataFileName;
         private List<WebPageData> webPageDatas = new List<WebPageData>();
 
         public WebPageDataRepository()
@@ -67,7 +67,7 @@ namespace RSSAutoGen.Repository.Concrete
         {
             int index = 0;
 
-            if ((object)entity != null)
+            if (entity != null)
             {
                 foreach (WebPageData element in this.webPageDatas)
                 {
